@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using Anima2D;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using UnityEngine.AI;
@@ -259,8 +260,8 @@ public class HulkDamage : MonoBehaviour
 
 
             GameObject[] Allien2me = GameObject.FindGameObjectsWithTag("Allien");
-            Allien2me = GameObject.FindGameObjectsWithTag("Zombie");
-            Allien2me = GameObject.FindGameObjectsWithTag("Enemy");
+            Allien2me = Allien2me.Concat(GameObject.FindGameObjectsWithTag("Zombie")).ToArray();
+            Allien2me = Allien2me.Concat(GameObject.FindGameObjectsWithTag("Enemy")).ToArray();
             // Each object found must carry EnemyController and Animator, or the call on the null
             // component throws.
             foreach (GameObject target in Allien2me)
