@@ -95,7 +95,9 @@ public static class Example
         EnemyController controller = enemy.AddComponent<EnemyController>();
         EnemyDamage damage = enemy.AddComponent<EnemyDamage>();
         controller.Target = damage.Target = player.gameObject;
+        // The agent starts off: the controller switches it on when the enemy gives chase.
         controller.navAgent = enemy.AddComponent<NavMeshAgent>();
+        controller.navAgent.enabled = false;
         controller.anim = enemy.AddComponent<Animator>();
         controller.HealthBar = damage.HealthBar = Bar("EnemyHealth");
         damage.sounds = Sounds("EnemyHit", 4);
