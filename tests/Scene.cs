@@ -26,7 +26,7 @@ public static class Scene
         return player;
     }
 
-    public static GameObject Hand(string tag) => GameObject.Find(tag);
+    public static GameObject Hand(string name) => GameObject.Find(name);
     public static float Health(GameObject bar) => bar.GetComponent<Image>().fillAmount;
     public static bool Playing(string sound) => GameObject.Find(sound).GetComponent<AudioSource>().isPlaying;
 
