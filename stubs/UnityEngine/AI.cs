@@ -10,19 +10,10 @@ namespace UnityEngine.AI
         bool hasDestination;
         Vector3 target;
 
-        public Vector3 destination
-        {
-            get => target;
-            set
-            {
-                target = value;
-                hasDestination = true;
-            }
-        }
-
         public bool SetDestination(Vector3 target)
         {
-            destination = target;
+            this.target = target;
+            hasDestination = true;
             return true;
         }
 
