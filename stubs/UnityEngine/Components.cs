@@ -39,9 +39,11 @@ namespace UnityEngine
     {
         public bool isKinematic, useGravity;
         public float maxAngularVelocity = 7;
-        public Vector3 velocity, angularVelocity;
+        public Vector3 velocity;
         public void AddForce(Vector3 force) => velocity += force;
-        public void AddTorque(Vector3 torque) => angularVelocity += torque;
+        public void AddTorque(Vector3 torque)
+        {
+        }
     }
 
     public class Collider : Component

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI components (not rebuilt, nothing is drawn): Image keeps its
-// fillAmount between 0 and 1 as Unity does; Text and InputField hold their text.
+// fillAmount between 0 and 1 as Unity does; Text and InputField are types only.
 namespace UnityEngine.UI
 {
     public class Image : Behaviour
@@ -15,11 +15,9 @@ namespace UnityEngine.UI
 
     public class Text : Behaviour
     {
-        public string text;
     }
 
     public class InputField : Behaviour
     {
-        public string text;
     }
 }
