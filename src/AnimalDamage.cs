@@ -72,6 +72,7 @@ public class AnimalDamage : MonoBehaviour
             // second before destruction.
             col.gameObject.GetComponent<BoxCollider>().enabled=false;
             StartCoroutine(ScaleEffect(transform));
+            StartCoroutine(timescale());
            
 
             TargetAchieved = true;
@@ -283,6 +284,7 @@ public class AnimalDamage : MonoBehaviour
 
         if (HealthBar.GetComponent<Image>().fillAmount <= 0.0f)
         {
+            Destroy(this);
             GetComponent<AnimalController>().Die();
 			GameObject.Find ("Lion dead").GetComponent<AudioSource> ().Play ();
 

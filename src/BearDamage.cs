@@ -61,6 +61,7 @@ public class BearDamage : MonoBehaviour
             // 0.5 s.
             col.gameObject.GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(ScaleEffect(transform));
+            StartCoroutine(timescale());
             TargetAchieved = true;
 
             col.gameObject.GetComponent<Rigidbody>().isKinematic = true;
@@ -226,6 +227,7 @@ public class BearDamage : MonoBehaviour
         {
             GameObject.Find("Bear dead").GetComponent<AudioSource>().Play();
 
+            Destroy(this);
             GetComponent<BearController>().Die();
 
 

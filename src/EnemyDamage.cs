@@ -76,6 +76,7 @@ public class EnemyDamage : MonoBehaviour
 			// second before it is destroyed.
 			col.gameObject.GetComponent<BoxCollider>().enabled = false;
 			StartCoroutine(ScaleEffect(transform));
+			StartCoroutine(timescale());
 			TargetAchieved = true;
 			col.gameObject.GetComponent<Rigidbody>().isKinematic = true;
 			col.gameObject.GetComponent<Rigidbody>().useGravity = true;
@@ -119,8 +120,8 @@ public class EnemyDamage : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every 0.05 s shrinks by 0.05 per axis until x drops below 0.25, then grows back until x
-	/// passes 1. From scale 1 that is about 16 steps down and 17 up, roughly 1.6 s in all.
+	/// Every 0.05 s shrinks by 0.05 per axis until x drops below 0.25; the next spinner hit grows it
+	/// back until x passes 1. From scale 1 that is about 16 steps down and 17 up, 0.05 s each.
 	/// </summary>
 	IEnumerator ScaleEffect(Transform enemy)
 	{
@@ -242,6 +243,7 @@ public class EnemyDamage : MonoBehaviour
 			{
 				ZombieDead.GetComponent<AudioSource>().Play();
 			}
+			Destroy(this);
 			GetComponent<EnemyController>().Die();
 		}
 		else

@@ -105,7 +105,7 @@ public class HulkDamage : MonoBehaviour
 	/// </summary>
 	public IEnumerator StemnaBuild()
 	{
-		if (StemnaBar.GetComponent<Image> ().fillAmount <= 1f) {
+		if (StemnaBar.GetComponent<Image> ().fillAmount < 1f) {
 			StemnaBar.GetComponent<Image> ().fillAmount += 0.1f;
 			yield return new WaitForSeconds (1f);
 			StartCoroutine (StemnaBuild ());
@@ -162,7 +162,7 @@ public class HulkDamage : MonoBehaviour
 
 
 		} else {
-            if (Scenemanager.currentScene != 4 || Scenemanager.currentScene != 8)
+            if (Scenemanager.currentScene != 4 && Scenemanager.currentScene != 8)
             {
                 ScalingInProcess = true;
 

@@ -56,6 +56,7 @@ public class LionDamage : MonoBehaviour
             // flies away.
             col.gameObject.GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(ScaleEffect(transform));
+            StartCoroutine(timescale());
             TargetAchieved = true;
             // The body ends up non-kinematic and under gravity, so the force and torque below take
             // effect.
@@ -216,6 +217,7 @@ public class LionDamage : MonoBehaviour
         HealthBar.GetComponent<Image>().fillAmount -= 0.4f;
         if (HealthBar.GetComponent<Image>().fillAmount <= 0f)
         {
+            Destroy(this);
             GetComponent<LionController>().Die();
             GameObject.Find("Lion dead").GetComponent<AudioSource>().Play();
         }

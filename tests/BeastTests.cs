@@ -28,6 +28,7 @@ public class BeastTests
         Scene.Fidget(beast.gameObject);
         Host.Run(1f);
         Assert.True(beast.transform.localScale.x < 0.42f);
+        Assert.False((bool)typeof(TDamage).GetField("TargetAchieved").GetValue(null));
 
         damage.EnemyHealthFidget();
         Assert.Equal(0.35f, Scene.Health(damage.HealthBar), 3);
@@ -35,5 +36,8 @@ public class BeastTests
         Assert.Equal(1, GamePlay.enemycount);
         Assert.True(Scene.Playing(sound + " dead"));
         Assert.True(anim.GetBool("Dead"));
+        Host.Run(1f);
+        Scene.Punch(beast.gameObject);
+        Assert.Equal(1, GamePlay.enemycount);
     }
 }

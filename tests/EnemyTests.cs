@@ -116,6 +116,7 @@ public class EnemyTests
         Host.Run(1.5f);
         Assert.True(enemy.transform.localScale.x < 0.25f);
         Assert.False(enemy.enemyScaleUp);
+        Assert.False(EnemyDamage.TargetAchieved);
 
         Scene.Fidget(enemy.gameObject);
         Host.Run(2f);
@@ -140,5 +141,7 @@ public class EnemyTests
         Assert.Equal(1, GamePlay.enemycount);
         Assert.False(enemy.GetComponent<NavMeshAgent>().enabled);
         Assert.Equal(deadAt.z, enemy.transform.position.z);
+        Scene.Punch(enemy.gameObject);
+        Assert.Equal(1, GamePlay.enemycount);
     }
 }

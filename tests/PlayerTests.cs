@@ -115,5 +115,26 @@ public class PlayerTests
         player.StartCoroutine(player.StemnaBuild());
         Host.Run(1f);
         Assert.Equal(0.2f, Scene.Health(player.StemnaBar), 3);
+        Host.Run(10f);
+        Assert.Equal(1f, Scene.Health(player.StemnaBar));
+        player.StemnaBar.GetComponent<UnityEngine.UI.Image>().fillAmount = 0.5f;
+        Host.Run(2f);
+        Assert.Equal(0.5f, Scene.Health(player.StemnaBar));
+    }
+
+    [Theory]
+    [InlineData(4)]
+    [InlineData(8)]
+    public void InScenesFourAndEightThePlayerDoesNotGrowBack(int scene)
+    {
+        HulkDamage player = Scene.Level(scene);
+        HulkDamage.PlayerScaleUp = false;
+        player.transform.localScale = new Vector3(1, 1, 1) * 0.15f;
+
+        player.StartCoroutine(player.ScaleEffect());
+        Host.Run(1f);
+
+        Assert.Equal(0.15f, player.transform.localScale.x);
+        Assert.False(HulkDamage.PlayerScaleUp);
     }
 }
