@@ -128,8 +128,8 @@ public static class Example
         Image playerHealth = player.HulkHealthBar.GetComponent<Image>(), enemyHealth = enemy.HealthBar.GetComponent<Image>();
         GameObject playerHand = GameObject.Find("PlayerHand"), enemyHand = GameObject.Find("EnemyHand");
         bool running = false, kick = false;
-        float nextPress = 0;
-        while (!level.LevelComplete.activeSelf && playerHealth.fillAmount > 0 && Time.time < 60)
+        float nextPress = 0, end = Time.time + 60;
+        while (!level.LevelComplete.activeSelf && playerHealth.fillAmount > 0 && Time.time < end)
         {
             Host.Run(Host.FrameTime);
             if (!running && enemyAnim.GetBool("Run"))
