@@ -58,7 +58,7 @@ public class AnimalController : MonoBehaviour
         {
             // The target is flattened to this animal's height so LookAt only turns it around the
             // vertical axis.
-            Vector3 origionalvector = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
+            Vector3 targetPosition = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
             // && binds before ||, so it chases if the target is at least 0.7 wide, or if the
             // target is smaller and this animal is under 1.5.
             if (Target.transform.localScale.x >= 0.7f || Target.transform.localScale.x < 0.7f && transform.localScale.x < 1.5f)
@@ -68,7 +68,7 @@ public class AnimalController : MonoBehaviour
 
 
 
-                transform.LookAt(origionalvector);
+                transform.LookAt(targetPosition);
                 anim.SetBool("Run", true);
                 anim.SetBool("Fight", false);
                 anim.SetBool("Kick", false);
@@ -114,8 +114,8 @@ public class AnimalController : MonoBehaviour
 
 
 
-            Vector3 origionalvector = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
-            transform.LookAt(origionalvector);
+            Vector3 targetPosition = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
+            transform.LookAt(targetPosition);
 
             // Integer Range excludes the max, so 0 punches and 1 kicks. It is re-rolled every
             // frame while in reach.

@@ -59,8 +59,8 @@ public class EnemyController : MonoBehaviour
                 // Chasing happens only between the reach and 8 units.
                 if (Vector3.Distance(gameObject.transform.position, Target.transform.position) < 8)
                 {
-                    Vector3 targetPostition = new Vector3(Target.transform.position.x, this.transform.position.y, Target.transform.position.z);
-                    this.transform.LookAt(targetPostition);
+                    Vector3 targetPosition = new Vector3(Target.transform.position.x, this.transform.position.y, Target.transform.position.z);
+                    this.transform.LookAt(targetPosition);
                     anim.SetBool("Run", true);
                     anim.SetBool("Fight", false);
                     anim.SetBool("Kick", false);
@@ -79,8 +79,8 @@ public class EnemyController : MonoBehaviour
         }
         if (Vector3.Distance(gameObject.transform.position, Target.transform.position) < distanceFromEnemy)
         {
-            Vector3 targetPostition = new Vector3(Target.transform.position.x, this.transform.position.y, Target.transform.position.z);
-            this.transform.LookAt(targetPostition);
+            Vector3 targetPosition = new Vector3(Target.transform.position.x, this.transform.position.y, Target.transform.position.z);
+            this.transform.LookAt(targetPosition);
             // Random.Range with ints excludes the upper bound, so this yields 0 (punch) or 1
             // (kick). It is rerolled every frame inside range, so the attack can switch from frame
             // to frame.

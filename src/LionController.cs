@@ -55,12 +55,12 @@ public class LionController : MonoBehaviour
         // Chase band runs from beyond attack range to under 8 units.
         if (Vector3.Distance(gameObject.transform.position, Target.transform.position) > distanceFromEnemy && Vector3.Distance(gameObject.transform.position, Target.transform.position) < 8f)
         {
-            Vector3 LIGHT_TARGETTT = new Vector3 (Target.transform.position.x, transform.position.y, Target.transform.position.z);
+            Vector3 targetPosition = new Vector3 (Target.transform.position.x, transform.position.y, Target.transform.position.z);
             // && binds tighter than ||. Chase if the target is large, or if the target is small
             // and this lion is under 1.5.
             if (Target.transform.localScale.x >= 0.7f || Target.transform.localScale.x < 0.7f && transform.localScale.x < 1.5f)
             {
-                transform.LookAt(LIGHT_TARGETTT);
+                transform.LookAt(targetPosition);
 
                 anim.SetBool("Run", true);
                 anim.SetBool("Fight", false);
@@ -84,8 +84,8 @@ public class LionController : MonoBehaviour
         }
             if (Vector3.Distance(gameObject.transform.position, Target.transform.position) < distanceFromEnemy)
         {
-            Vector3 LIGHT_TARGET = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
-            transform.LookAt(LIGHT_TARGET);
+            Vector3 targetPosition = new Vector3(Target.transform.position.x, transform.position.y, Target.transform.position.z);
+            transform.LookAt(targetPosition);
 
             // Int Random.Range excludes the max, so this gives 0 (Fight) or 1 (Kick), rerolled
             // every frame in range.
