@@ -17,7 +17,7 @@ public class AnimalController : MonoBehaviour
 
     Vector3 PrevPos;
 
-    int abc;
+    int attack;
     public bool hitenemy;
     public float distanceFromEnemy = 2.8f;
 
@@ -119,7 +119,7 @@ public class AnimalController : MonoBehaviour
 
             // Integer Range excludes the max, so 0 punches and 1 kicks. It is re-rolled every
             // frame while in reach.
-            abc = Random.Range(0, 2);
+            attack = Random.Range(0, 2);
 
             if (anim)
             {
@@ -127,7 +127,7 @@ public class AnimalController : MonoBehaviour
 
             }
 
-            if (abc == 0)
+            if (attack == 0)
             {
                 if (anim)
                 {
@@ -137,7 +137,7 @@ public class AnimalController : MonoBehaviour
                 }
             }
 
-            if (abc == 1)
+            if (attack == 1)
             {
                 if (anim)
                 {

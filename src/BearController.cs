@@ -17,7 +17,7 @@ public class BearController : MonoBehaviour
     bool ReachedOnce;
     Vector3 PrevPos;
     public float distanceFromEnemy = 2.8f;
-    int abc;
+    int attack;
 
 
 
@@ -95,18 +95,18 @@ public class BearController : MonoBehaviour
             transform.LookAt(focus);
             // The integer overload excludes the maximum, so this gives 0 (punch) or 1 (kick),
             // re-rolled every frame.
-            abc = Random.Range(0, 2);
+            attack = Random.Range(0, 2);
             if (anim)
             {
                 anim.SetBool("Run", false);
             }
-            if (abc == 0 && anim)
+            if (attack == 0 && anim)
             {
                 anim.SetBool("Fight", true);
                 anim.SetBool("Kick", false);
                
             }
-            if (abc == 1 && anim)
+            if (attack == 1 && anim)
             {
                 anim.SetBool("Kick", true);
                 anim.SetBool("Fight", false);

@@ -15,7 +15,7 @@ public class EnemyController : MonoBehaviour
     private float distance;
     private bool ReachedOnce;
     private Vector3 PrevPos;
-    private int abc;
+    private int attack;
     private bool StopThisNonsense;
 
     // Use this for initialization
@@ -84,12 +84,12 @@ public class EnemyController : MonoBehaviour
             // Random.Range with ints excludes the upper bound, so this yields 0 (punch) or 1
             // (kick). It is rerolled every frame inside range, so the attack can switch from frame
             // to frame.
-            abc = Random.Range(0, 2);
+            attack = Random.Range(0, 2);
             if (anim)
             {
                 anim.SetBool("Run", false);
             }
-            if (abc == 0)
+            if (attack == 0)
             {
                 if (anim)
                 {
@@ -98,7 +98,7 @@ public class EnemyController : MonoBehaviour
                     anim.SetBool("Kick", false);
                 }
             }
-            if (abc == 1)
+            if (attack == 1)
             {
                 if (anim)
                 {

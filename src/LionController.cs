@@ -21,7 +21,7 @@ public class LionController : MonoBehaviour
 
     public float distanceFromEnemy = 2.8f;
 
-    int abc;
+    int attack;
     public GameObject HealthBar;
     public bool hitenemy;
     float distance;
@@ -89,19 +89,19 @@ public class LionController : MonoBehaviour
 
             // Int Random.Range excludes the max, so this gives 0 (Fight) or 1 (Kick), rerolled
             // every frame in range.
-            abc = Random.Range(0, 2);
+            attack = Random.Range(0, 2);
             if (anim)
             {
                 anim.SetBool("Run", false);
             }
 
-            if (abc == 0 && anim)
+            if (attack == 0 && anim)
             {
                 anim.SetBool("Fight", true);
                 anim.SetBool("Kick", false);
             }
 
-            if (abc == 1 && anim)
+            if (attack == 1 && anim)
             {
                 anim.SetBool("Kick", true);
                 anim.SetBool("Fight", false);
