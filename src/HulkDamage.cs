@@ -259,12 +259,12 @@ public class HulkDamage : MonoBehaviour
 
 
 
-            GameObject[] Allien2me = GameObject.FindGameObjectsWithTag("Allien");
-            Allien2me = Allien2me.Concat(GameObject.FindGameObjectsWithTag("Zombie")).ToArray();
-            Allien2me = Allien2me.Concat(GameObject.FindGameObjectsWithTag("Enemy")).ToArray();
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("Allien");
+            enemies = enemies.Concat(GameObject.FindGameObjectsWithTag("Zombie")).ToArray();
+            enemies = enemies.Concat(GameObject.FindGameObjectsWithTag("Enemy")).ToArray();
             // Each object found must carry EnemyController and Animator, or the call on the null
             // component throws.
-            foreach (GameObject target in Allien2me)
+            foreach (GameObject target in enemies)
             {
                 target.GetComponent<EnemyController>().enabled = false;
                 target.GetComponent<Animator>().SetBool("Fight", false);
