@@ -82,7 +82,7 @@ public class AnimalDamage : MonoBehaviour
 
           
             // Range(0, 5) yields 0 to 4, choosing one of five knock-away impulses.
-            int RandomNumbar=  UnityEngine.Random.Range(0, 5);
+            int RandomNumber=  UnityEngine.Random.Range(0, 5);
 
             
 
@@ -90,31 +90,31 @@ public class AnimalDamage : MonoBehaviour
             // random across data is  0,1,2,3,4
 
 
-            if (RandomNumbar == 0)
+            if (RandomNumber == 0)
             {
                 col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 19 - transform.right * 30);
                 col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 50;
                 col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 900);
             }
-            if (RandomNumbar == 1)
+            if (RandomNumber == 1)
             {
                 col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 15 - transform.right * 30);
                 col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 40;
                 col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 500);
             }
-            if (RandomNumbar == 2)
+            if (RandomNumber == 2)
             {
                 col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 43);
                 col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 50;
                 col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 400);
             }
-            if (RandomNumbar == 3)
+            if (RandomNumber == 3)
             {
                 col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward *40 + transform.right * 30);
                 col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 60;
                 col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 300);
             }
-            if (RandomNumbar == 4)
+            if (RandomNumber == 4)
             {
                 col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward *33 + transform.right *30 );
                 col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 700;

@@ -82,33 +82,33 @@ public class EnemyDamage : MonoBehaviour
 			col.gameObject.GetComponent<Rigidbody>().useGravity = true;
 			col.gameObject.GetComponent<Rigidbody>().isKinematic = false;
 			// Values 0 to 4, so exactly one of the five throw-off branches below runs.
-			int RondomNo = Random.Range(0, 5);
-			if (RondomNo == 0)
+			int RandomNumber = Random.Range(0, 5);
+			if (RandomNumber == 0)
 			{
 				col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 19.0f - transform.right * 30.0f);
 				col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 50;
 				col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 900.0f);
 			}
-			if (RondomNo == 1)
+			if (RandomNumber == 1)
 			{
 				col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 15.0f - transform.right * 30.0f);
 				col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 40;
 				col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 500.0f);
 			}
 
-			if (RondomNo == 2)
+			if (RandomNumber == 2)
 			{
 				col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 43.0f);
 				col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 50;
 				col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 400.0f);
 			}
-			if (RondomNo == 3)
+			if (RandomNumber == 3)
 			{
 				col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 40.0f + transform.right * 30.0f);
 				col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 60;
 				col.gameObject.GetComponent<Rigidbody>().AddTorque(Vector3.up * 300.0f);
 			}
-			if (RondomNo == 4)
+			if (RandomNumber == 4)
 			{
 				col.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 33.0f + transform.right * 30.0f);
 				col.gameObject.GetComponent<Rigidbody>().maxAngularVelocity = 700;
