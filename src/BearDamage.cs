@@ -132,7 +132,7 @@ public class BearDamage : MonoBehaviour
                 // The slowest settings apply only while the player is not scaled up.
                 if (!HulkDamage.PlayerScaleUp)
                 {
-                    transform.transform.GetComponent<NavMeshAgent>().speed = 1;
+                    transform.GetComponent<NavMeshAgent>().speed = 1;
                     gameObject.GetComponent<BearController>().distanceFromEnemy = 0.3f;
                 }
 
@@ -151,7 +151,7 @@ public class BearDamage : MonoBehaviour
             {
                 bearScaleUp = true;
                 gameObject.GetComponent<BearController>().distanceFromEnemy = 0.8f;
-                transform.transform.GetComponent<NavMeshAgent>().speed = 3.5f;
+                transform.GetComponent<NavMeshAgent>().speed = 3.5f;
             }
         }
     }
